@@ -18,8 +18,7 @@ namespace SessionEXForWCF
             string my_id = "babo";
             string pass = "PASSWORD_PLACEHOLDER";
 
-            // A null id or pw throws here rather than returning false.
-            if (id.Equals(my_id) && pw.Equals(pass))
+            if (my_id.Equals(id) && pass.Equals(pw))
             {
                 // Session is keyed by the caller's session cookie, so later calls see these values
                 // only if the client returns that cookie.
