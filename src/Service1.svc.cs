@@ -2,6 +2,7 @@ using System;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
 using System.Web;
+using System.Web.Configuration;
 
 namespace SessionEXForWCF
 {
@@ -15,8 +16,8 @@ namespace SessionEXForWCF
     {
         public bool LoginProcess(string id, string pw)
         {
-            string my_id = "babo";
-            string pass = "PASSWORD_PLACEHOLDER";
+            string my_id = WebConfigurationManager.AppSettings["id"];
+            string pass = WebConfigurationManager.AppSettings["pw"];
 
             if (my_id.Equals(id) && pass.Equals(pw))
             {
